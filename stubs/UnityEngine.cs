@@ -294,7 +294,7 @@ namespace UnityEngine
 		public static Action<string> SceneLoading;
 		public static readonly Dictionary<string, GameObject> Objects = new Dictionary<string, GameObject> ();
 		public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode> ();
-		public static GameObject Pressed { get; private set; }
+		static GameObject pressed;
 		internal static int frame;
 		internal static string levelToLoad;
 		static readonly List<Routine> routines = new List<Routine> ();
@@ -319,7 +319,7 @@ namespace UnityEngine
 					script.Call ("Start");
 				}
 			input?.Invoke ();
-			Pressed?.Broadcast ("OnMouseDrag");
+			pressed?.Broadcast ("OnMouseDrag");
 			Scripts ().ForEach (s => s.Call ("Update"));
 			foreach (var routine in routines.ToList ())
 				if (frame >= routine.dueFrame && Time.time >= routine.dueTime)
@@ -339,15 +339,15 @@ namespace UnityEngine
 		public static void Press (GameObject target, Vector3 point)
 		{
 			Input.mousePosition = Camera.main.WorldToScreenPoint (target.transform.position);
-			Pressed = target;
+			pressed = target;
 			target.Broadcast ("OnMouseDown");
 			Input.mousePosition = Camera.main.WorldToScreenPoint (point);
 		}
 
 		public static void Release ()
 		{
-			Pressed?.Broadcast ("OnMouseUp");
-			Pressed = null;
+			pressed?.Broadcast ("OnMouseUp");
+			pressed = null;
 		}
 
 		internal static void Resume (Routine routine)
@@ -368,7 +368,7 @@ namespace UnityEngine
 				gameObject.components.ForEach (c => c.destroyed = true);
 			Objects.Clear ();
 			routines.Clear ();
-			Pressed = null;
+			pressed = null;
 			Application.loadedLevel = Array.IndexOf (BuildOrder, name);
 			Console.WriteLine ("Scene: " + name);
 			SceneLoading?.Invoke (name);

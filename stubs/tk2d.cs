@@ -7,7 +7,7 @@ using UnityEngine;
 /// <summary>One collection for the whole game: each sprite name gets an id of its own.</summary>
 public class tk2dSpriteCollectionData
 {
-	public readonly List<string> spriteNames = new List<string> ();
+	internal readonly List<string> spriteNames = new List<string> ();
 
 	public int GetSpriteIdByName (string name)
 	{

@@ -93,7 +93,7 @@ public class iTween : MonoBehaviour
 			Begin ();
 		elapsed += Time.deltaTime;
 		float t = time > 0 ? elapsed / time : 1;
-		if (args ["looptype"] is LoopType loop && loop == LoopType.pingPong) {
+		if (args ["looptype"] is LoopType.pingPong) {
 			// Back and forth until the scene ends; it never completes.
 			Value = At (t % 2 <= 1 ? t % 2 : 2 - t % 2);
 			return;

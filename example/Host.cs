@@ -85,6 +85,8 @@ public static class Host
 				Engine.Run (float.Parse (name));
 			else
 				Engine.Frame (input);
+			if (words [0] == "key" && words.Length > 2)
+				Engine.Run (float.Parse (words [2]));
 		} catch (Exception e) {
 			Console.WriteLine ("Could not do " + line + ": " + (e.InnerException ?? e).Message);
 		}

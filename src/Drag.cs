@@ -9,6 +9,7 @@ public class Drag : MonoBehaviour {
 
 	private Vector3 screenPoint;
 	private Vector3 offset;
+	private bool isNoodlesDone;
 
 	public event System.Action ActionDownEvent;
 	public event System.Action ActionMoveEvent;
@@ -45,7 +46,8 @@ public class Drag : MonoBehaviour {
 								GameObject.Find ("Noodles01").GetComponent<tk2dSprite> ().color.a - 0.002f);
 							GameObject.Find ("Noodles02").GetComponent<tk2dSprite> ().color = new Color (1, 1, 1,
 								GameObject.Find ("Noodles02").GetComponent<tk2dSprite> ().color.a + 0.002f);
-							if (GameObject.Find ("Noodles02").GetComponent<tk2dSprite> ().color.a >= 1) {
+							if (!isNoodlesDone && GameObject.Find ("Noodles02").GetComponent<tk2dSprite> ().color.a >= 1) {
+								isNoodlesDone = true;
 								Debug.Log (" Noodle's alpha  = 1 ");
 								iTween.MoveTo (GameObject.Find ("Spoon"), iTween.Hash ("x", 5, "time", 1, "easetype", iTween.EaseType.easeOutElastic,"onComplete","ParticlesCalling","OnCompleteTarget",gameObject));
 							}

@@ -166,7 +166,7 @@ public class SceneFive : MonoBehaviour {
 
 	void BowlScaleUp(){
 		iTween.ScaleTo (GameObject.Find ("Bowl-0"), iTween.Hash ("scale", new Vector3 (1.2f, 1.2f, 1.2f), "speed",3f, "easetype", iTween.EaseType.linear,"onComplete", "FinalSceneBtns","OnCompleteTarget", gameObject));
-		iTween.ScaleTo (GameObject.Find ("Fork-0"), iTween.Hash ("scale", new Vector3 (1f, 1f, 1f), "speed",0, "easetype", iTween.EaseType.linear));
+		iTween.ScaleTo (GameObject.Find ("Fork-0"), iTween.Hash ("scale", new Vector3 (1f, 1f, 1f), "speed",3f, "easetype", iTween.EaseType.linear));
 	}
 
 	void FinalSceneBtns(){
@@ -201,7 +201,7 @@ public class SceneFive : MonoBehaviour {
 	void Update () {
 		// Back loads the scene one index earlier in the build settings, so the build order decides
 		// where it goes.
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.LoadLevel(Application.loadedLevel-1);
 		}

@@ -111,7 +111,7 @@ public class SceneOne : MonoBehaviour
 	// Update is called once per frame
 	void Update ()
 	{
-		if (Input.GetKey (KeyCode.Escape)) {
+		if (Input.GetKeyDown (KeyCode.Escape)) {
 			// Goes back by build index, so the scenes must stay in play order in the build
 			// settings.
 			Application.LoadLevel (Application.loadedLevel - 1);

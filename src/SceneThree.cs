@@ -22,7 +22,7 @@ public class SceneThree : MonoBehaviour
 	
 	void Update ()
 	{
-		if (Input.GetKey(KeyCode.Escape)) {            
+		if (Input.GetKeyDown(KeyCode.Escape)) {            
 			Application.LoadLevel(Application.loadedLevel - 1);			
 		}
 	}

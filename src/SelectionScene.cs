@@ -23,7 +23,7 @@ public class SelectionScene : MonoBehaviour {
 	}
 
 	void Update () {
-		if(Input.GetKey(KeyCode.Escape))
+		if(Input.GetKeyDown(KeyCode.Escape))
 		{
 			Application.LoadLevel(Application.loadedLevel-1);
 		}

@@ -246,7 +246,7 @@ namespace UnityEngine
 	{
 		public static Vector3 mousePosition { get; internal set; }
 
-		public static bool GetKey (KeyCode key) => Engine.Keys.Contains (key);
+		public static bool GetKeyDown (KeyCode key) => Engine.Keys.Contains (key) && !Engine.held.Contains (key);
 	}
 
 	public static class Cursor
@@ -294,6 +294,8 @@ namespace UnityEngine
 		public static Action<string> SceneLoading;
 		public static readonly Dictionary<string, GameObject> Objects = new Dictionary<string, GameObject> ();
 		public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode> ();
+		/// <summary>The keys held before this frame's input, so that GetKeyDown is true only in the first.</summary>
+		internal static HashSet<KeyCode> held = new HashSet<KeyCode> ();
 		static GameObject pressed;
 		internal static int frame;
 		internal static string levelToLoad;
@@ -313,6 +315,7 @@ namespace UnityEngine
 		public static void Frame (Action input = null)
 		{
 			frame++;
+			held = new HashSet<KeyCode> (Keys);
 			for (var fresh = Scripts ().FindAll (s => !s.started); fresh.Count > 0; fresh = Scripts ().FindAll (s => !s.started))
 				foreach (var script in fresh) {
 					script.started = true;

@@ -336,7 +336,7 @@ public class JobTests
 	{
 		for (int level = 1; level < Engine.BuildOrder.Length; level++) {
 			Open (Engine.BuildOrder [level]);
-			Play ("key Escape");
+			Play ("key Escape 0.1");
 			Assert.Equal (level - 1, Application.loadedLevel);
 		}
 	}

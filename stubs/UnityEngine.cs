@@ -294,7 +294,7 @@ namespace UnityEngine
 		public static Action<string> SceneLoading;
 		public static readonly Dictionary<string, GameObject> Objects = new Dictionary<string, GameObject> ();
 		public static readonly HashSet<KeyCode> Keys = new HashSet<KeyCode> ();
-		/// <summary>The keys held before this frame's input, so that GetKeyDown is true only in the first.</summary>
+		/// <summary>The keys held before this frame's input, so that GetKeyDown is true only in the frame a key goes down.</summary>
 		internal static HashSet<KeyCode> held = new HashSet<KeyCode> ();
 		static GameObject pressed;
 		internal static int frame;

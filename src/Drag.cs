@@ -73,10 +73,10 @@ public class Drag : MonoBehaviour {
 		GameObject.Find ("VegParticle").GetComponent<ParticleSystem>().Play ();
 		// The coroutine is started by its name as a string, so renaming it breaks the scene change
 		// only at run time.
-		StartCoroutine ("NsxtSceneCalling");
+		StartCoroutine ("NextSceneCalling");
 	}
 
-	IEnumerator NsxtSceneCalling()
+	IEnumerator NextSceneCalling()
 	{
 		yield return new WaitForSeconds (1);
 		Application.LoadLevel ("SceneTwo");

@@ -53,9 +53,9 @@ public class SceneOne : MonoBehaviour
 		if (GameManager.Instance.b_BurnerBtnOn == false) {
 			GameObject.Find ("FireParticles").GetComponent<ParticleSystem>().Play ();
 			GameObject.Find ("BoilingWater").GetComponent<AudioSource> ().Play ();
-			// iTween calls FlavouCalling by its name on this object when the arrow leaves, so
+			// iTween calls FlavourCalling by its name on this object when the arrow leaves, so
 			// renaming that method silently stops the flavour pack from arriving.
-			iTween.MoveTo (GameObject.Find ("Arrow"), iTween.Hash ("x", -5f, "time", 1f, "easetype", iTween.EaseType.easeOutElastic, "onComplete", "FlavouCalling", "OnCompleteTarget", this.gameObject));
+			iTween.MoveTo (GameObject.Find ("Arrow"), iTween.Hash ("x", -5f, "time", 1f, "easetype", iTween.EaseType.easeOutElastic, "onComplete", "FlavourCalling", "OnCompleteTarget", this.gameObject));
 			GameManager.Instance.b_BurnerBtnOn = true;
 		} else if (GameManager.Instance.b_BurnerBtnOn == true) {
 			GameObject.Find ("BoilingWater").GetComponent<AudioSource> ().Stop ();
@@ -64,7 +64,7 @@ public class SceneOne : MonoBehaviour
 			GameManager.Instance.b_BurnerBtnOn = false;
 		}
 	}
-	void FlavouCalling ()
+	void FlavourCalling ()
 	{
 		// The half-second delay lets the arrow's elastic exit finish before the pack slides in.
 		iTween.MoveTo (GameObject.Find ("Flavour00"), iTween.Hash ("x", 0.616559f, "y", 2f, "time", 1f, "easetype", iTween.EaseType.easeOutElastic, "delay", 0.5f));

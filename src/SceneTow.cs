@@ -40,8 +40,8 @@ public class SceneTow : MonoBehaviour
 		iTween.MoveTo (GameObject.Find ("NoodleBowl"), iTween.Hash ("path", iTweenPath.GetPath ("BowlPath"), "time", 4f, "easetype", iTween.EaseType.linear));
 		GameObject.Find ("WaterParticle").GetComponent<ParticleSystem> ().Play ();
 		// This uses a speed rather than a time, so how long it lasts depends on how far the
-		// layer's scale is from 1; DraingStop runs by name when it ends.
-		iTween.ScaleTo (GameObject.Find ("WaterLayer"), iTween.Hash ("scale", new Vector3 (1f, 1f, 1), "speed", 1.0f, "easetype", iTween.EaseType.linear, "onComplete", "DraingStop", "OnCompleteTarget", this.gameObject, "delay", 2f));
+		// layer's scale is from 1; DrainingStop runs by name when it ends.
+		iTween.ScaleTo (GameObject.Find ("WaterLayer"), iTween.Hash ("scale", new Vector3 (1f, 1f, 1), "speed", 1.0f, "easetype", iTween.EaseType.linear, "onComplete", "DrainingStop", "OnCompleteTarget", this.gameObject, "delay", 2f));
 		GameObject.Find ("WaterDrain").GetComponent<AudioSource> ().Play ();
 		Destroy (GameObject.Find ("NoodleBowl").GetComponent<tk2dButton> ());
 	}
@@ -50,7 +50,7 @@ public class SceneTow : MonoBehaviour
 	/// Stops the water, celebrates with the topping particles, and leaves for the next scene after
 	/// two seconds.
 	/// </summary>
-	void DraingStop ()
+	void DrainingStop ()
 	{
 		GameObject.Find ("WaterDrain").GetComponent<AudioSource> ().Stop ();
 		GameObject.Find ("GoodJob").GetComponent<AudioSource> ().Play ();

@@ -10,7 +10,7 @@ public class GameManager
 
 	public bool check;
 
-	public int i_isFalavourSelect;
+	public int i_isFlavourSelect;
 	public int i_isBowlSelect;
 	public int i_isForkSelect;
 

@@ -27,8 +27,8 @@ public class SceneOne : MonoBehaviour
 
 		// 0 keeps the default pack sprite; 1 to 4 pick a pack sprite by name, and any other value
 		// also leaves the default.
-		if (GameManager.Instance.i_isFalavourSelect != 0) {
-			switch(GameManager.Instance.i_isFalavourSelect){
+		if (GameManager.Instance.i_isFlavourSelect != 0) {
+			switch(GameManager.Instance.i_isFlavourSelect){
 			case 1: GameObject.Find("Flavour00").GetComponent<tk2dSprite>().SetSprite(GameObject.Find("Flavour00").GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("Flavour011"));	break;
 			case 2: GameObject.Find("Flavour00").GetComponent<tk2dSprite>().SetSprite(GameObject.Find("Flavour00").GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("Flavour022"));	break;
 			case 3: GameObject.Find("Flavour00").GetComponent<tk2dSprite>().SetSprite(GameObject.Find("Flavour00").GetComponent<tk2dSprite>().Collection.GetSpriteIdByName("Flavour033"));	break;

@@ -35,8 +35,8 @@ public class SelectionScene : MonoBehaviour {
 	/// </summary>
 	void ChooseFlavou(int select)
 	{
-		GameManager.Instance.i_isFalavourSelect = select;
-		Debug.Log ("You Selet Flaour : " + GameManager.Instance.i_isFalavourSelect);
+		GameManager.Instance.i_isFlavourSelect = select;
+		Debug.Log ("You Selet Flaour : " + GameManager.Instance.i_isFlavourSelect);
 		GameObject.Find ("ChiliParticle").GetComponent<ParticleSystem> ().Play ();
 		GameObject.Find ("NoodleParticle").GetComponent<ParticleSystem> ().Play ();
 		GameObject.Find ("RedChiliParticle").GetComponent<ParticleSystem> ().Play ();

@@ -103,7 +103,7 @@ public class JobTests
 		Open ("Selection");
 		Playing ("Shaker");
 		Play ("send Selection ChooseFlavou 3", "wait 1");
-		Assert.Equal (3, GameManager.Instance.i_isFalavourSelect);
+		Assert.Equal (3, GameManager.Instance.i_isFlavourSelect);
 		Playing ("GoodJob", "Click");
 		Playing (Toppings);
 		Assert.False (Get<AudioSource> ("Shaker").isPlaying);
@@ -128,7 +128,7 @@ public class JobTests
 	public void CookingShowsTheChosenPack ()
 	{
 		for (int flavour = 1; flavour <= 4; flavour++) {
-			GameManager.Instance.i_isFalavourSelect = flavour;
+			GameManager.Instance.i_isFlavourSelect = flavour;
 			Open ("SceneOne");
 			Assert.Equal ("Flavour0" + flavour + flavour, Get<tk2dSprite> ("Flavour00").CurrentSprite);
 		}
@@ -344,7 +344,7 @@ public class JobTests
 	[Fact]
 	public void DefaultBranchesLeaveTheDefaults ()
 	{
-		GameManager.Instance.i_isFalavourSelect = 0;
+		GameManager.Instance.i_isFlavourSelect = 0;
 		Open ("SceneOne");
 		Assert.Equal ("default", Get<tk2dSprite> ("Flavour00").CurrentSprite);
 		Open ("SceneFor");

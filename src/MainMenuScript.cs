@@ -15,8 +15,8 @@ public class MainMenuScript : MonoBehaviour
         // Sorting order 10 keeps the smoke drawn above sprites with a lower order in the same
         // layer.
         GameObject.Find("Smoke01").GetComponent<Renderer>().sortingOrder = 10;
-        GameObject.Find("Smoke02").GetComponent<Renderer>().sortingOrder = 10; ;
-        GameObject.Find("Smoke03").GetComponent<Renderer>().sortingOrder = 10; ;
+        GameObject.Find("Smoke02").GetComponent<Renderer>().sortingOrder = 10;
+        GameObject.Find("Smoke03").GetComponent<Renderer>().sortingOrder = 10;
 
         // Entrances are staggered by delay. The chef moves first, then pan and texts at 0.2s, then
         // buttons at 1s, 1.5s and 1.8s, and the vegetables last at 2s, all done by 3s.

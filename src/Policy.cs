@@ -4,7 +4,6 @@ using UnityEngine;
 
 
 public class Policy : MonoBehaviour {
-	public Policy(){}
 	// Use this for initialization
 	void Start () {
 		

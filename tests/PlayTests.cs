@@ -1,5 +1,5 @@
-// One test a job of ../shared/jobs.md, played through the start (example/Host.cs) as a player would,
-// with its build order and scenes.
+// Each test plays one thing the player does through the start (example/Host.cs), with its build
+// order and scenes, and checks what the game did.
 using System;
 using System.IO;
 using System.Linq;
@@ -8,11 +8,11 @@ using Xunit;
 
 [assembly: CollectionBehavior (DisableTestParallelization = true)]
 
-public class JobTests
+public class PlayTests
 {
 	readonly StringWriter output = new StringWriter ();
 
-	public JobTests ()
+	public PlayTests ()
 	{
 		Console.SetOut (output);
 		GoogleAnalytics.Screens.Clear ();
